@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class EnemyCreator : MonoBehaviour
+{
+    private void Awake()
+    {
+	    // Persists across scenes, but Start runs only once, so only enemy1 is ever spawned.
+	    DontDestroyOnLoad(this);
+    }
+
+    private void Start()
+    {
+	    GameObject spawned = Instantiate(enemy1);
+	    spawned.transform.position = pos1.position;
+    }
+
+    public GameObject enemy1;
+    public Transform pos1;
+
+    public GameObject enemy2;
+    public Transform pos2;
+
+    public GameObject enemy3;
+    public Transform pos3;
+}
