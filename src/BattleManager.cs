@@ -249,7 +249,7 @@ public class BattleManager : MonoBehaviour {
     }
 
 	// Curar el numero curHP
-    private void BotonCura(int mana)
+    public void BotonCura(int mana)
     {
         // The heal is refused at full HP, so mana is never spent for nothing.
         if (playerUnit.curMp >= mana && playerUnit.curHp < playerUnit.maxHp && playerCool == true)
