@@ -1,0 +1,5 @@
+using System;
+
+Console.Write(Game.Setup());
+string line;
+while ((line = Console.ReadLine()) != null) Console.Write(Game.Run(line));
