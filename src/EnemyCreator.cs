@@ -4,7 +4,7 @@ public class EnemyCreator : MonoBehaviour
 {
     private void Awake()
     {
-	    // Persists across scenes, but Start runs only once, so only enemy1 is ever spawned.
+	    // Persists across scenes, but Start runs only once, so each enemy is spawned only once.
 	    DontDestroyOnLoad(this);
     }
 
@@ -12,6 +12,10 @@ public class EnemyCreator : MonoBehaviour
     {
 	    GameObject spawned = Instantiate(enemy1);
 	    spawned.transform.position = pos1.position;
+	    spawned = Instantiate(enemy2);
+	    spawned.transform.position = pos2.position;
+	    spawned = Instantiate(enemy3);
+	    spawned.transform.position = pos3.position;
     }
 
     public GameObject enemy1;

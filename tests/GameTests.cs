@@ -6,14 +6,72 @@ using Xunit;
 
 public class GameTests
 {
+    // Runs the typed commands in turn; returns the last screen.
+    static string Run(params string[] commands)
+    {
+        string screen = "";
+        foreach (var command in commands) screen = Game.Run(command);
+        return screen;
+    }
+
+    static void AssertShows(string screen, params string[] lines)
+    {
+        foreach (var line in lines) Assert.Contains(line + "\n", screen);
+    }
+
     [Fact]
     public void StartButtonLoadsMainWithCharacters()
     {
         Assert.Contains("Start (0, 0)", Game.Setup());
         string screen = Game.Run("start");
         Assert.DoesNotContain("Start", screen);
-        foreach (var name in new[] { "Player", "Camera", "Key", "Door", "GameManager", "EnemyCreator", "Slime 1" })
+        foreach (var name in new[] { "Player", "Camera", "Key", "Door", "GameManager", "EnemyCreator" })
             Assert.True(GameObject.Find(name)?.activeSelf, name);
-        Assert.Contains("Door (0, 10) close", screen);
+        AssertShows(screen, "Door (0, 10) close", "Slime 1 (-10, 0)", "Golem 1 (0, -10)", "Slime 2 (0, 30)");
+    }
+
+    [Fact]
+    public void MoveInputWalksAtHundredUnitsASecondWithItsClip()
+    {
+        Game.Setup();
+        AssertShows(Run("start", "move 1 0"), "Player (2, 0) Player_RIGHT");
+        AssertShows(Game.Run("move -1 0"), "Player (0, 0) Player_LEFT");
+        AssertShows(Game.Run("move 0 1"), "Player (0, 2) Player_UP");
+        AssertShows(Game.Run("move 0 -1"), "Player (0, 0) Player_DOWN");
+        AssertShows(Run("move 0 0", "wait 0.1"), "Player (0, 0) Player_IDLE");
+        // A diagonal is normalized to the same speed, and its clip is left as it was.
+        AssertShows(Game.Run("move 1 1"), "Player (1.41, 1.41) Player_IDLE");
+    }
+
+    [Fact]
+    public void CameraFollowsTheHero()
+    {
+        Game.Setup();
+        AssertShows(Run("start", "move 1 1"), "Camera (1.41, 1.41)");
+        Assert.Equal(-10, GameObject.Find("Camera").transform.position.z);
+    }
+
+    [Fact]
+    public void KeyUnlocksTheDoorThatBlocksTheHero()
+    {
+        Game.Setup();
+        string screen = Run("start", "move 0 1", "wait 0.1");
+        Assert.DoesNotContain("Old key", screen);
+        AssertShows(screen, "Player (0, 8) Player_UP", "Door (0, 10) close");
+        screen = Run("move 0 -1", "wait 0.06", "move 1 0", "wait 0.08");
+        Assert.DoesNotContain("Key", screen);
+        AssertShows(Run("move -1 0", "wait 0.08", "move 0 1", "wait 0.08"), "Player (0, 8) Player_UP", "Door (0, 10) open");
+        AssertShows(Game.Run("wait 0.04"), "Player (0, 12) Player_UP");
+    }
+
+    [Fact]
+    public void TouchingAnEnemyLoadsItsBattle()
+    {
+        Game.Setup();
+        string screen = Run("start", "move 0 -1", "wait 0.1");
+        AssertShows(screen, "Heroe (-5, 0) Player_IDLE", "Golem (5, 0)", "Nombre Heroe: Heroe Lvl1", "Nombre Enemigo: Golem Lvl1",
+            "HP Heroe: 100 [100/100]", "MP Heroe: 100 [100/100]", "HP Enemigo: 1000 [1000/1000]", "MP Enemigo: 0 [0/0]");
+        Assert.DoesNotContain("Player (", screen);
+        Assert.DoesNotContain("Slime ", screen);
     }
 }
