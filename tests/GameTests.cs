@@ -19,6 +19,17 @@ public class GameTests
         foreach (var line in lines) Assert.Contains(line + "\n", screen);
     }
 
+    // Lets frames pass, running the command once a frame, until the screen shows the text.
+    static string Until(string text, string command = "wait 0.02")
+    {
+        string screen = "";
+        for (int i = 0; i < 5000 && !screen.Contains(text); i++) screen = Game.Run(command);
+        Assert.Contains(text, screen);
+        return screen;
+    }
+
+    static Unit Hero => GameObject.FindGameObjectWithTag("PlayerCombat").GetComponent<Unit>();
+
     [Fact]
     public void StartButtonLoadsMainWithCharacters()
     {
@@ -73,5 +84,64 @@ public class GameTests
             "HP Heroe: 100 [100/100]", "MP Heroe: 100 [100/100]", "HP Enemigo: 1000 [1000/1000]", "MP Enemigo: 0 [0/0]");
         Assert.DoesNotContain("Player (", screen);
         Assert.DoesNotContain("Slime ", screen);
+    }
+
+    [Fact]
+    public void TurnsAlternateAndButtonsActOncePerPlayerTurn()
+    {
+        Game.Setup();
+        AssertShows(Run("start", "move 0 -1", "wait 0.1", "attack"), "Estado: EMPIEZA EL COMBATE", "HP Enemigo: 1000 [1000/1000]");
+        Until("Es el turno de:Heroe Lvl1");
+        int hp = Hero.curHp;
+        AssertShows(Run("attack", "attack", "wait 0.6"), "Estado: Es el turno de:Golem Lvl1", "HP Enemigo: 990 [990/1000]");
+        Until("Es el turno de:Heroe Lvl1");
+        Assert.Equal(hp - 10, Hero.curHp);
+    }
+
+    [Fact]
+    public void MagicAndHealSpendManaAndAreRefusedWhenTheyCantAct()
+    {
+        Game.Setup();
+        Run("start", "move 0 -1", "wait 0.1");
+        Until("Es el turno de:Heroe Lvl1");
+        Hero.curHp = Hero.maxHp;
+        Run("heal 10", "magic 200");
+        Assert.Equal(100, Hero.curMp);
+        AssertShows(Game.Run("magic 30"), "Estado: Es el turno de:Golem Lvl1", "HP Enemigo: 890 [890/1000]", "MP Heroe: 70 [70/100]");
+        Until("Es el turno de:Heroe Lvl1");
+        Assert.True(Hero.curHp < Hero.maxHp);
+        Game.Run("heal 10");
+        Assert.Equal(100, Hero.curHp);
+        Assert.Equal(60, Hero.curMp);
+    }
+
+    [Fact]
+    public void WinningGivesTheExpAndReturnsToMain()
+    {
+        Game.Setup();
+        Run("start", "move -1 0", "wait 0.1");
+        Until("Es el turno de:Heroe Lvl1");
+        AssertShows(Run("attack", "wait 1.1"), "Estado: HAS GANADO!", "HP Enemigo: 0 [0/50]");
+        AssertShows(Game.Run("wait 1"), "Estado: Ganas:101Exp");
+        Assert.Equal(101, GameObject.Find("GameManager").GetComponent<GameManager>().exp);
+        string screen = Game.Run("wait 1");
+        AssertShows(screen, "Player (-10, 0) Player_IDLE", "Golem 1 (0, -10)", "Slime 2 (0, 30)");
+        Assert.DoesNotContain("Slime 1", screen);
+        Assert.Equal(screen.IndexOf("Golem 1"), screen.LastIndexOf("Golem 1"));
+        AssertShows(Run("move 1 0", "wait 0.08", "move 0 -1", "wait 0.1"), "Nombre Heroe: Heroe Lvl2", "HP Heroe: 150 [150/150]");
+    }
+
+    [Fact]
+    public void LosingDestroysTheHeroAndLoadsNoScene()
+    {
+        Game.Setup();
+        Run("start", "move 0 -1", "wait 0.1");
+        var hero = Hero;
+        Until("Estado: DERROTA!", "attack");
+        string screen = Game.Run("wait 1");
+        AssertShows(screen, "Estado: DERROTA!", "Golem (5, 0)");
+        Assert.DoesNotContain("Heroe (", screen);
+        Assert.Equal(0, hero.curHp);
+        Assert.Null(GameObject.FindGameObjectWithTag("PlayerCombat"));
     }
 }
