@@ -20,12 +20,11 @@ public class GameTests
     }
 
     // Lets frames pass, running the command once a frame, until the screen shows the text.
-    static string Until(string text, string command = "wait 0.02")
+    static void Until(string text, string command = "wait 0.02")
     {
         string screen = "";
         for (int i = 0; i < 5000 && !screen.Contains(text); i++) screen = Game.Run(command);
         Assert.Contains(text, screen);
-        return screen;
     }
 
     static Unit Hero => GameObject.FindGameObjectWithTag("PlayerCombat").GetComponent<Unit>();
