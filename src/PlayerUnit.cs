@@ -63,7 +63,7 @@ public class PlayerUnit : Unit
         {
             lvl = 2;
         }
-	    else if (exp < 500)
+	    else
         {
             lvl = 3;
         }

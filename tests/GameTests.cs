@@ -83,6 +83,11 @@ public class GameTests
             "HP Heroe: 100 [100/100]", "MP Heroe: 100 [100/100]", "HP Enemigo: 1000 [1000/1000]", "MP Enemigo: 0 [0/0]");
         Assert.DoesNotContain("Player (", screen);
         Assert.DoesNotContain("Slime ", screen);
+        // From 500 exp on, the hero is at the top level.
+        Game.Setup();
+        Game.Run("start");
+        GameObject.Find("GameManager").GetComponent<GameManager>().exp = 500;
+        AssertShows(Run("move 0 -1", "wait 0.1"), "Nombre Heroe: Heroe Lvl3", "HP Heroe: 200 [200/200]");
     }
 
     [Fact]
