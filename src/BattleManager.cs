@@ -141,9 +141,8 @@ public class BattleManager : MonoBehaviour {
     {
         yield return new WaitForSeconds(1);
 
-        // Damage is attack minus defense with no floor; if defense is higher, the result is
-        // negative and the hero gains HP. For example, 50 - 60 heals 10.
-        playerUnit.curHp -= (enemyUnit.fAtack - playerUnit.fdefense);
+        // Damage is attack minus defense, floored at 0: a higher defense takes no HP, and gives none.
+        playerUnit.curHp -= Math.Max(0, enemyUnit.fAtack - playerUnit.fdefense);
         
 		yield return new WaitForSeconds(1);
 
@@ -187,7 +186,7 @@ public class BattleManager : MonoBehaviour {
     {
         // Same formula as the enemy's attack. For example, 100 - 90 against a level 1 golem deals
         // 10.
-        enemyUnit.curHp -= playerUnit.fAtack - enemyUnit.fdefense;
+        enemyUnit.curHp -= Math.Max(0, playerUnit.fAtack - enemyUnit.fdefense);
 
         yield return new WaitForSeconds(0.5f);
 

@@ -100,6 +100,9 @@ public class GameTests
         AssertShows(Run("attack", "attack", "wait 0.6"), "Estado: Es el turno de:Golem Lvl1", "HP Enemigo: 990 [990/1000]");
         Until("Es el turno de:Heroe Lvl1");
         Assert.Equal(hp - 10, Hero.curHp);
+        // A defense above the attack, as a level 2 golem's 110, takes no HP and gives none.
+        GameObject.FindGameObjectWithTag("EnemyCombat").GetComponent<Unit>().fdefense = 110;
+        AssertShows(Run("attack", "wait 0.6"), "HP Enemigo: 990 [990/1000]");
     }
 
     [Fact]
@@ -133,6 +136,10 @@ public class GameTests
         Assert.DoesNotContain("Slime 1", screen);
         Assert.Equal(screen.IndexOf("Golem 1"), screen.LastIndexOf("Golem 1"));
         AssertShows(Run("move 1 0", "wait 0.08", "move 0 -1", "wait 0.1"), "Nombre Heroe: Heroe Lvl2", "HP Heroe: 150 [150/150]");
+        // The golem's attack (50) is below the level 2 hero's defense (60): it takes no HP and gives none.
+        Until("Es el turno de:Golem Lvl1", "attack");
+        Until("Es el turno de:Heroe Lvl2");
+        Assert.Equal(150, Hero.curHp);
     }
 
     [Fact]
